@@ -155,29 +155,25 @@ namespace AxVCProX
             int port = uri.Port > 0 ? uri.Port : defaultPorts[scheme];
             IPEndPoint local = new IPEndPoint(IPAddress.Parse(bind2ip), int.Parse(bind2port));
             UseSdp(SDP);
-            Socket s;
-            if (scheme < 2)
+            Socket s = scheme < 2 ? new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp)
+                : new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            try
             {
-                s = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-                s.ExclusiveAddressUse = true;
-                try
+                if (scheme < 2)
                 {
+                    s.ExclusiveAddressUse = true;
                     s.Bind(new IPEndPoint(local.Address, local.Port != 0 ? local.Port : port));
                     IPAddress group;
                     if (IPAddress.TryParse(uri.Host, out group) && group.GetAddressBytes()[0] >> 4 == 14)
                         s.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership, new MulticastOption(group));
                 }
-                catch
-                {
-                    s.Close();
-                    throw;
-                }
-            }
-            else
-            {
-                s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                if (!local.Equals(new IPEndPoint(IPAddress.Any, 0)))
+                else if (!local.Equals(new IPEndPoint(IPAddress.Any, 0)))
                     s.Bind(local);
+            }
+            catch
+            {
+                s.Close();
+                throw;
             }
             socket = s;
             Thread session = new Thread(delegate() { Run(s, uri, scheme, port); });
