@@ -52,7 +52,10 @@ namespace ipReceiver
             rec.bind2ip = c_text_b2ip.Text;
             rec.bind2port = c_text_b2port.Text;
             rec.URI = c_cb_URI.Text;
-            rec.MPEGTS_PID = int.Parse(c_text_pid.Text);
+            // A PID that is not a number leaves the receiver's PID as it was.
+            int pid;
+            if (int.TryParse(c_text_pid.Text, out pid))
+                rec.MPEGTS_PID = pid;
             rec.Active = true;
         }
 
@@ -64,7 +67,9 @@ namespace ipReceiver
         private void c_button_setPID_Click(object sender, EventArgs e)
         {
             // The timer never disables this, so the PID can change mid-stream.
-            rec.MPEGTS_PID = int.Parse(c_text_pid.Text);
+            int pid;
+            if (int.TryParse(c_text_pid.Text, out pid))
+                rec.MPEGTS_PID = pid;
         }
     }
 }
